@@ -97,10 +97,10 @@ namespace HS2PNGInfo
             // Cleared first so a failed read leaves the box empty under the new title.
             Infomation.Text = "";
 
-            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
-            using (BinaryReader reader = new BinaryReader(stream, Encoding.UTF8))
+            try
             {
-                try
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+                using (BinaryReader reader = new BinaryReader(stream, Encoding.UTF8))
                 {
                     // Leaves the reader just after the image, or at the start when there is no
                     // PNG, so position marks where the embedded card data begins.
@@ -289,8 +289,13 @@ namespace HS2PNGInfo
                                 int modIDLength;
                                 byte header = bytes[index++];
                                 // MessagePack fixstr headers 0xa0 to 0xbf carry the length
-                                // themselves, 0 to 31 (0xa5 gives 5 bytes); any other header is
+                                // themselves, 0 to 31 (0xa5 gives 5 bytes); a header below them is
+                                // no string, so the match is passed over; any other header is
                                 // taken to be followed by a one-byte length.
+                                if (header < 0xa0)
+                                {
+                                    continue;
+                                }
                                 if (header < 0xc0)
                                 {
                                     modIDLength = header - 0xa0;
@@ -339,11 +344,12 @@ namespace HS2PNGInfo
                     // Character details come first, then scanned IDs.
                     Infomation.Lines = chaResult.Concat(result).ToArray();
                 }
-                catch
-                {
-                    // Any parse error returns false with the box still empty.
-                    return false;
-                }
+            }
+            catch
+            {
+                // A file that cannot be opened, or any parse error, returns false with the box
+                // still empty.
+                return false;
             }
 
             // Puts the caret at the end of the text.

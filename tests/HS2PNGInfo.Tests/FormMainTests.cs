@@ -56,6 +56,12 @@ namespace HS2PNGInfo.Tests
                 Assert.Equal($"HS2PNGInfo - {Environment.GetCommandLineArgs()[1]}", form.Text);
                 Assert.Equal("Sample Girl", Box(form).Lines[0]);
             }
+            // A file that cannot be opened leaves the box empty.
+            File.Delete(Environment.GetCommandLineArgs()[1]);
+            using (FormMain form = new FormMain())
+            {
+                Assert.Equal("", Box(form).Text);
+            }
         }
 
         [Fact]
