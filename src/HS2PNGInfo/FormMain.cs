@@ -173,20 +173,20 @@ namespace HS2PNGInfo
                                 // next, to reach the extended save section.
                                 reader.BaseStream.Seek(4L, SeekOrigin.Current);
                                 reader.SkipString();
-                                int num1 = reader.ReadInt32();
-                                if (num1 <= 0)
+                                int size = reader.ReadInt32();
+                                if (size <= 0)
                                 {
                                     return false;
                                 }
-                                reader.BaseStream.Seek((long)num1, SeekOrigin.Current);
+                                reader.BaseStream.Seek((long)size, SeekOrigin.Current);
 
-                                // num1 is reused for the extended data length; a wrong marker,
+                                // size is reused for the extended data length; a wrong marker,
                                 // older data version or non-positive length rejects the file.
-                                if (reader.ReadString() != ExtensibleSaveFormat.ExtendedSave.Marker || reader.ReadInt32() < ExtensibleSaveFormat.ExtendedSave.DataVersion || (num1 = reader.ReadInt32()) <= 0)
+                                if (reader.ReadString() != ExtensibleSaveFormat.ExtendedSave.Marker || reader.ReadInt32() < ExtensibleSaveFormat.ExtendedSave.DataVersion || (size = reader.ReadInt32()) <= 0)
                                 {
                                     return false;
                                 }
-                                bytes = reader.ReadBytes(num1);
+                                bytes = reader.ReadBytes(size);
                                 break;
                             default:
                                 // Unknown markers return false, leaving the box empty.
@@ -201,9 +201,9 @@ namespace HS2PNGInfo
                             // version string.
                             reader.BaseStream.Position = position;
                             List<string[]> slots = new List<string[]>();
-                            Version versionStub = new Version(reader.ReadString());
-                            int num = reader.ReadInt32();
-                            for (int i = 0; i < num; i++)
+                            Version version = new Version(reader.ReadString());
+                            int count = reader.ReadInt32();
+                            for (int i = 0; i < count; i++)
                             {
                                 // Four bytes precede each object's type code. Lights and cameras
                                 // are read only to advance past them.
@@ -211,19 +211,19 @@ namespace HS2PNGInfo
                                 switch (reader.ReadInt32())
                                 {
                                     case 0:
-                                        OICharInfo.Load(reader, slots, modList, versionStub);
+                                        OICharInfo.Load(reader, slots, modList, version);
                                         break;
                                     case 1:
-                                        OIItemInfo.Load(reader, slots, modList, versionStub);
+                                        OIItemInfo.Load(reader, slots, modList, version);
                                         break;
                                     case 2:
                                         OILightInfo.Load(reader);
                                         break;
                                     case 3:
-                                        OIFolderInfo.Load(reader, slots, modList, versionStub);
+                                        OIFolderInfo.Load(reader, slots, modList, version);
                                         break;
                                     case 4:
-                                        OIRouteInfo.Load(reader, slots, modList, versionStub);
+                                        OIRouteInfo.Load(reader, slots, modList, version);
                                         break;
                                     case 5:
                                         OICameraInfo.Load(reader);
@@ -270,12 +270,12 @@ namespace HS2PNGInfo
                             reader.BaseStream.Position = position;
                             // Reads everything from the data start to the end of the file;
                             // ReadBytes takes an int, so larger data throws.
-                            long length2 = reader.BaseStream.Length - position;
-                            if (length2 > int.MaxValue)
+                            long dataLength = reader.BaseStream.Length - position;
+                            if (dataLength > int.MaxValue)
                             {
                                 throw new OverflowException();
                             }
-                            bytes = reader.ReadBytes((int)length2);
+                            bytes = reader.ReadBytes((int)dataLength);
                             // Each match is expected to be followed by a MessagePack string
                             // holding one mod ID.
                             byte[] pattern = { 77, 111, 100, 73, 68 };

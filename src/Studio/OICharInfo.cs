@@ -26,8 +26,8 @@ namespace Studio
             reader.BaseStream.Seek(reader.ReadInt32() * 44L, SeekOrigin.Current);
             reader.BaseStream.Seek(reader.ReadInt32() * 44L, SeekOrigin.Current);
             // Accessory points: I32 key and a child list each.
-            int num = reader.ReadInt32();
-            for (int i = 0; i < num; i++)
+            int count = reader.ReadInt32();
+            for (int i = 0; i < count; i++)
             {
                 reader.BaseStream.Seek(4L, SeekOrigin.Current);
                 ObjectInfo.LoadChild(reader, slots, modList, version);

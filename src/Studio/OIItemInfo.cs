@@ -27,8 +27,8 @@ namespace Studio
             PatternInfo.Load(reader);
             // B enable FK, then the FK bones: Str bone name and small record each.
             reader.BaseStream.Seek(1L, SeekOrigin.Current);
-            int num = reader.ReadInt32();
-            for (int i = 0; i < num; i++)
+            int count = reader.ReadInt32();
+            for (int i = 0; i < count; i++)
             {
                 reader.SkipString();
                 ObjectInfo.LoadSmall(reader);

@@ -14,8 +14,8 @@ namespace Studio
             ObjectInfo.Load(reader);
             reader.SkipString();
             ObjectInfo.LoadChild(reader, slots, modList, version);
-            int num = reader.ReadInt32();
-            for (int i = 0; i < num; i++)
+            int count = reader.ReadInt32();
+            for (int i = 0; i < count; i++)
             {
                 // Small record, F32 speed, I32 ease type, I32 connection, then the aid (small record
                 // and B isInit) and B link.

@@ -31,8 +31,8 @@ namespace Studio
         /// </summary>
         public static void LoadChild(BinaryReader reader, List<string[]> slots, List<string> modList, Version version)
         {
-            int num = reader.ReadInt32();
-            for (int i = 0; i < num; i++)
+            int count = reader.ReadInt32();
+            for (int i = 0; i < count; i++)
             {
                 switch (reader.ReadInt32())
                 {

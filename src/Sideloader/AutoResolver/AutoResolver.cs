@@ -78,11 +78,11 @@ namespace Sideloader.AutoResolver
             else
             {
                 // if there's no UAR, exit
-                var infoList2 = pluginData.data["info"] as List<byte[]>;
+                var byteList = pluginData.data["info"] as List<byte[]>;
                 // Neither shape means there is no resolver list.
-                if (infoList2 == null)
+                if (byteList == null)
                     return false;
-                infoList = infoList2.Select(ResolveInfo.Deserialize).ToList();
+                infoList = byteList.Select(ResolveInfo.Deserialize).ToList();
             }
 
             string listString = "";
