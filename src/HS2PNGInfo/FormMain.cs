@@ -178,7 +178,7 @@ namespace HS2PNGInfo
                                 {
                                     return false;
                                 }
-                                reader.BaseStream.Seek((long)size, SeekOrigin.Current);
+                                reader.BaseStream.Seek(size, SeekOrigin.Current);
 
                                 // size is reused for the extended data length; a wrong marker,
                                 // older data version or non-positive length rejects the file.

@@ -18,13 +18,13 @@ namespace System.IO
             if (b >= 0x80)
             {
                 // Subtracting removes the continuation bit counted with the previous byte.
-                count += ((int)binaryReader.ReadByte() << 7) - 0x80;
+                count += (binaryReader.ReadByte() << 7) - 0x80;
                 if (count >= 0x4000)
                 {
-                    count += ((int)binaryReader.ReadByte() << 14) - 0x4000;
+                    count += (binaryReader.ReadByte() << 14) - 0x4000;
                     if (count >= 0x200000)
                     {
-                        count += ((int)binaryReader.ReadByte() << 21) - 0x200000;
+                        count += (binaryReader.ReadByte() << 21) - 0x200000;
                         if (count >= 0x10000000)
                         {
                             b = binaryReader.ReadByte();
@@ -33,7 +33,7 @@ namespace System.IO
                             {
                                 throw new FormatException("Too many bits in what should have been a 7 bit encoded Int32.");
                             }
-                            count += ((int)b << 28) - 0x10000000;
+                            count += (b << 28) - 0x10000000;
                         }
                     }
                 }
