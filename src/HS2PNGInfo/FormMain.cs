@@ -205,30 +205,9 @@ namespace HS2PNGInfo
                             int count = reader.ReadInt32();
                             for (int i = 0; i < count; i++)
                             {
-                                // Four bytes precede each object's type code. Lights and cameras
-                                // are read only to advance past them.
+                                // Four bytes precede each object's type code.
                                 reader.BaseStream.Position += 4L;
-                                switch (reader.ReadInt32())
-                                {
-                                    case 0:
-                                        OICharInfo.Load(reader, slots, modList, version);
-                                        break;
-                                    case 1:
-                                        OIItemInfo.Load(reader, slots, modList, version);
-                                        break;
-                                    case 2:
-                                        OILightInfo.Load(reader);
-                                        break;
-                                    case 3:
-                                        OIFolderInfo.Load(reader, slots, modList, version);
-                                        break;
-                                    case 4:
-                                        OIRouteInfo.Load(reader, slots, modList, version);
-                                        break;
-                                    case 5:
-                                        OICameraInfo.Load(reader);
-                                        break;
-                                }
+                                ObjectInfo.LoadObject(reader, slots, modList, version);
                             }
                             // Joining with "\0" keeps ["ab","c"] and ["a","bc"] apart. GroupBy
                             // keeps first-occurrence order, so merged output stays in scene order.

@@ -34,27 +34,35 @@ namespace Studio
             int count = reader.ReadInt32();
             for (int i = 0; i < count; i++)
             {
-                switch (reader.ReadInt32())
-                {
-                    case 0:
-                        OICharInfo.Load(reader, slots, modList, version);
-                        break;
-                    case 1:
-                        OIItemInfo.Load(reader, slots, modList, version);
-                        break;
-                    case 2:
-                        OILightInfo.Load(reader);
-                        break;
-                    case 3:
-                        OIFolderInfo.Load(reader, slots, modList, version);
-                        break;
-                    case 4:
-                        OIRouteInfo.Load(reader, slots, modList, version);
-                        break;
-                    case 5:
-                        OICameraInfo.Load(reader);
-                        break;
-                }
+                LoadObject(reader, slots, modList, version);
+            }
+        }
+
+        /// <summary>
+        /// I32 kind, then that object's data. Lights and cameras are read only to advance past them.
+        /// </summary>
+        public static void LoadObject(BinaryReader reader, List<string[]> slots, List<string> modList, Version version)
+        {
+            switch (reader.ReadInt32())
+            {
+                case 0:
+                    OICharInfo.Load(reader, slots, modList, version);
+                    break;
+                case 1:
+                    OIItemInfo.Load(reader, slots, modList, version);
+                    break;
+                case 2:
+                    OILightInfo.Load(reader);
+                    break;
+                case 3:
+                    OIFolderInfo.Load(reader, slots, modList, version);
+                    break;
+                case 4:
+                    OIRouteInfo.Load(reader, slots, modList, version);
+                    break;
+                case 5:
+                    OICameraInfo.Load(reader);
+                    break;
             }
         }
     }
